@@ -56,7 +56,7 @@ namespace UnityEngine {
 		public static int width = 800, height = 480;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Moved, Ended, Canceled }
 
 	public struct Touch {
 		public Vector2 position, deltaPosition;
@@ -139,7 +139,7 @@ namespace UnityEngine {
 		public Material material = new Material();
 	}
 
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public class Animation : Component {
 		// The clip now playing.
