@@ -10,6 +10,8 @@ public class Player {
 	public PanelScript[] panels = new PanelScript[4];
 	public GameObject kuma;
 	int frame;
+	// Fingers down in the frame before.
+	int fingers;
 
 	public Player(string score, float preFlashTime) {
 		GameObject.live.Clear();
@@ -48,6 +50,7 @@ public class Player {
 
 	// Runs the frames before the given second, then the one at it with this input:
 	// "click" X Y, or "touch" X Y DX DY for each finger; screen pixels from the bottom left.
+	// A finger beyond those down in the frame before begins its touch.
 	public void Frame(float seconds, string input, params float[] n) {
 		while (frame < Math.Ceiling(seconds*60 - 0.001)) {
 			Step();
@@ -59,7 +62,7 @@ public class Player {
 		if (input == "touch") {
 			Input.touches = new Touch[n.Length/4];
 			for (int i=0; i<Input.touches.Length; i++) {
-				Input.touches[i] = new Touch { position = new Vector2(n[i*4], n[i*4+1]), deltaPosition = new Vector2(n[i*4+2], n[i*4+3]), phase = TouchPhase.Moved };
+				Input.touches[i] = new Touch { position = new Vector2(n[i*4], n[i*4+1]), deltaPosition = new Vector2(n[i*4+2], n[i*4+3]), phase = i < fingers ? TouchPhase.Moved : TouchPhase.Began };
 			}
 		}
 		Step();
@@ -75,6 +78,7 @@ public class Player {
 		Call("Update");
 		Call("OnGUI");
 		Input.fire1Down = false;
+		fingers = Input.touches.Length;
 		Input.touches = new Touch[0];
 	}
 

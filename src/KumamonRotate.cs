@@ -15,9 +15,9 @@ public class KumamonRotate : MonoBehaviour {
 			Touch t = Input.touches[0];
 
 			Vector2 point = t.position;
-			// Touches in the bottom 80 pixels are ignored so the rotation does not fight the Play
-			// and Reset buttons.
-			if(point.y > 80.0f){
+			// Touches in the bottom 15% of the screen, where the Play and Reset buttons sit, are
+			// ignored so the rotation does not fight them.
+			if(point.y > Screen.height * 0.15f){
 				transform.Rotate(Vector3.up * t.deltaPosition.x );
 				transform.Rotate(Vector3.left * t.deltaPosition.y );
 			}

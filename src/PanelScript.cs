@@ -10,6 +10,7 @@ public class PanelScript : MonoBehaviour {
 	private float flashUntil;
 	private float flashUntil2;
 	private float flashDuration = 2.0f;
+	private float flashTime;
 	private bool tapped;
 	private bool tapWaiting;
 	private string tapString = string.Empty;
@@ -44,9 +45,9 @@ public class PanelScript : MonoBehaviour {
 			renderer.material.color = color;
 		} else if (flashUntil > Time.time) {
 			float remainSpan = flashUntil - Time.time;
-			float percent = remainSpan / flashDuration;
-			// Blue grows quadratically toward the beat: at half the remaining time, intensity is
-			// 0.25.
+			float percent = remainSpan / flashTime;
+			// Blue grows quadratically over the note's flash time: halfway to the beat, intensity
+			// is 0.25.
 			Color color = Color.blue * (1-percent) * (1-percent);
 			color.a = transparency;
 
@@ -93,6 +94,7 @@ public class PanelScript : MonoBehaviour {
 	public void Flash(float dulation) {
 		tapped = false;
 		tapWaiting = true;
+		flashTime = dulation;
 		flashUntil = Time.time + dulation;
 		flashUntil2 = flashUntil + dulation * 0.5f;
 	}

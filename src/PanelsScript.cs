@@ -30,10 +30,9 @@ public class PanelsScript : MonoBehaviour {
 
 			}
 		}
-		// Every touch that has not ended taps again each frame, relying on PanelScript ignoring
-		// repeat taps.
+		// A touch taps once, in the frame it begins; a resting finger does not tap again.
 		foreach (Touch t in Input.touches) {
-			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
+			if (t.phase != TouchPhase.Began)
 				continue;
 			
 			Ray ray = Camera.main.ScreenPointToRay(t.position);

@@ -37,10 +37,10 @@ public class GameTests {
 		p.Frame(0.9f, "");
 		Assert.Equal(1f, p.panels[0].renderer.material.color.r);
 		p.Frame(1.0f, "click", 160, 50);
-		p.Frame(1.3f, "click", 160, 50);
+		p.Frame(1.4f, "click", 160, 50);
 		Color c = p.panels[0].renderer.material.color;
 		Assert.True(c.r == 0 && c.b > 0.5f);
-		Assert.Equal(0.3f, p.reader.source.time, 2);
+		Assert.Equal(0.4f, p.reader.source.time, 2);
 	}
 
 	[Fact]
@@ -55,6 +55,11 @@ public class GameTests {
 		Assert.Contains("Perfect!", GUI.drawn);
 		Assert.Equal(new[] { 230, 2 }, new[] { p.reader.gamePoint, p.reader.combo });
 		Assert.Equal("bow", p.kuma.animation.clip);
+		// A finger that lands on panel 1 before note 2 lights it, and rests there, grades nothing.
+		for (int f=148; f<156; f++) {
+			p.Frame(f/60f, "touch", 340, 300, 0, 0);
+		}
+		Assert.Equal(new[] { 230, 2 }, new[] { p.reader.gamePoint, p.reader.combo });
 	}
 
 	[Fact]

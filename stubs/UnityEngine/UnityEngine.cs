@@ -56,7 +56,7 @@ namespace UnityEngine {
 		public static int width = 800, height = 480;
 	}
 
-	public enum TouchPhase { Moved, Ended, Canceled }
+	public enum TouchPhase { Began, Moved }
 
 	public struct Touch {
 		public Vector2 position, deltaPosition;
