@@ -10,7 +10,7 @@ public class Player {
 	public PanelScript[] panels = new PanelScript[4];
 	public GameObject kuma;
 	int frame;
-	// Fingers down in the frame before.
+	// Fingers down in the frame before; a finger beyond them begins its touch.
 	int fingers;
 
 	public Player(string score, float preFlashTime) {
@@ -50,7 +50,6 @@ public class Player {
 
 	// Runs the frames before the given second, then the one at it with this input:
 	// "click" X Y, or "touch" X Y DX DY for each finger; screen pixels from the bottom left.
-	// A finger beyond those down in the frame before begins its touch.
 	public void Frame(float seconds, string input, params float[] n) {
 		while (frame < Math.Ceiling(seconds*60 - 0.001)) {
 			Step();
