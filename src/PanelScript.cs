@@ -77,11 +77,10 @@ public class PanelScript : MonoBehaviour {
 	void OnGUI() {
 		GUI.skin = guiSkin;
 		GUI.color = guiColor;
-		Vector3 screenPos = transform.position;
-		Vector3 guiPos = Camera.main.WorldToScreenPoint(screenPos);
+		Vector3 guiPos = Camera.main.WorldToScreenPoint(transform.position);
 		GUI.Label(new Rect(guiPos.x, Screen.height-guiPos.y, 0, 0), buttonText);
 		if (tapped && flashUntil2 > Time.time) {
-			GUI.Label(new Rect(guiPos.x, Screen.height-guiPos.y, 0, 0), string.Empty+tapString);
+			GUI.Label(new Rect(guiPos.x, Screen.height-guiPos.y, 0, 0), tapString);
 
 		}
 
