@@ -90,12 +90,12 @@ public class PanelScript : MonoBehaviour {
 	/// Beat lands at flashUntil; late taps are still accepted until flashUntil2, half a duration
 	/// later.
 	/// </summary>
-	public void Flash(float dulation) {
+	public void Flash(float duration) {
 		tapped = false;
 		tapWaiting = true;
-		flashTime = dulation;
-		flashUntil = Time.time + dulation;
-		flashUntil2 = flashUntil + dulation * 0.5f;
+		flashTime = duration;
+		flashUntil = Time.time + duration;
+		flashUntil2 = flashUntil + duration * 0.5f;
 	}
 
 	public void Tap() {
@@ -109,18 +109,18 @@ public class PanelScript : MonoBehaviour {
 				flashUntil2 = Time.time + 1;
 				// Accuracy score: 100 minus hundredths of a second off the beat, e.g. 0.08s early
 				// gives 92, Great.
-				int ad = (int)(100 - Mathf.Abs(flashUntil - Time.time)*100);
-				if (ad > 95) {
+				int accuracy = (int)(100 - Mathf.Abs(flashUntil - Time.time)*100);
+				if (accuracy > 95) {
 					tapString = "Perfect!";
 					guiColor = (Color.red+Color.white)/2;
 					reader.gamePoint += perfectPoint;
 				}
-				else if (ad > 85) {
+				else if (accuracy > 85) {
 					tapString = "Great!";
 					guiColor = Color.green;
 					reader.gamePoint += greatPoint;
 				}
-				else if (ad > 75) {
+				else if (accuracy > 75) {
 					tapString = "Good!";
 					guiColor = Color.blue;
 					reader.gamePoint += goodPoint;
