@@ -17,9 +17,7 @@ public class ScoreReaderScript : MonoBehaviour {
 	public int gamePoint = 0;
 
 	void Start () {
-		System.IO.StringReader sr = null;
-
-		sr = new System.IO.StringReader(puzdata.text);
+		System.IO.StringReader sr = new System.IO.StringReader(puzdata.text);
 
 		if (sr == null){
 			Debug.Log("puzzles.txt not found or not readable");
